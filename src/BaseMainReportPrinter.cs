@@ -120,12 +120,10 @@ namespace Renlera.AAMS.UI.Print
 					this.PrintPagesExcludeLast(msgDlg,totalPageNo);
 					this.PrintLastPage(msgDlg,totalPageNo);
 				}
-				else if (msgDlg.PageNo <= totalPageNo)
+				else if (msgDlg.PageNo < totalPageNo)
 				{			
-					// A 0-based index equal to totalPageNo is one past the last page, which goes
-					// through PrintLastPage; a 1-based entry equal to the total goes to
-					// PrintPagesExcludeLast.
-					if (msgDlg.PageNo == totalPageNo) 
+					// PageNo is 0-based here, so totalPageNo-1 is the last page.
+					if (msgDlg.PageNo == totalPageNo-1) 
 					{
 						this.PrintLastPage(msgDlg,totalPageNo);
 					}
