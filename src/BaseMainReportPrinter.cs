@@ -456,13 +456,14 @@ namespace Renlera.AAMS.UI.Print
 				 
 					if (msgDlg.textBoxPageNo.Text != "")
 					{
-						// Throws on text that is not an integer.
-						if(int.Parse(msgDlg.textBoxPageNo.Text)<=0)
+						// Text that is not an integer is a wrong page number too.
+						int pageNo;
+						if(!int.TryParse(msgDlg.textBoxPageNo.Text, out pageNo) || pageNo<=0)
 							MessageBox.Show("请输入正确的页码");
 						else
 						{
 							// The entered page is 1-based and stored 0-based.
-							msgDlg.PageNo = int.Parse(msgDlg.textBoxPageNo.Text) - 1;
+							msgDlg.PageNo = pageNo - 1;
 							this.PrintLogic();
 						}
 					}
@@ -483,11 +484,12 @@ namespace Renlera.AAMS.UI.Print
 		{ 
 			if (msgDlg.textBoxPageNo.Text != "")
 			{
-				if(int.Parse(msgDlg.textBoxPageNo.Text)<=0)
+				int pageNo;
+				if(!int.TryParse(msgDlg.textBoxPageNo.Text, out pageNo) || pageNo<=0)
 					MessageBox.Show("请输入正确的页码");
 				else
 				{
-					msgDlg.PageNo = int.Parse(msgDlg.textBoxPageNo.Text) - 1;
+					msgDlg.PageNo = pageNo - 1;
 					this.PrintLogic();
 				}
 			}

@@ -136,16 +136,18 @@ namespace Print.Tests
 		}
 
 		[Theory]
-		[InlineData("0")]
-		[InlineData("4")]
-		public void WrongPageNumberSaysSoAndPrintsNothing(string pageText)
+		[InlineData("0", false)]
+		[InlineData("4", false)]
+		[InlineData("abc", false)]
+		[InlineData("abc", true)]
+		public void WrongPageNumberSaysSoAndPrintsNothing(string pageText, bool enter)
 		{
 			List<string> messages = new List<string>();
 			PrintMsgDlg open = null;
 			string[] pages = Run(45, dialog =>
 			{
 				open = dialog;
-				Click(pageText)(dialog);
+				(enter ? Enter(pageText) : Click(pageText))(dialog);
 			}, messages);
 
 			Assert.Equal(new[] { "请输入正确的页码" }, messages);
