@@ -163,7 +163,7 @@ namespace Renlera.AAMS.UI.Print
 			msgDlg.buttonPageNo.Enabled = false;
 			msgDlg.buttonCancel.Enabled = false;
 			
-			ReportClass customReportClassFrist = this.GetReport();
+			ReportClass customReportClassFirst = this.GetReport();
 			string Title="整车特征汽车零部件进口报关清单";
 			string TitleSeqNo=(headData !=null && headData.Rows.Count > 0 && headData.Columns.Contains("SEQ_NO"))?
 				headData.Rows[0]["SEQ_NO"].ToString():null;
@@ -172,12 +172,12 @@ namespace Renlera.AAMS.UI.Print
 			{
 				for(int page=0;page<totalPageNo-1;page++)
 				{
-					AbsPartReportPrinter.ClearContent(customReportClassFrist);
+					AbsPartReportPrinter.ClearContent(customReportClassFirst);
 					string PrintDate="打印日期："+System.DateTime.Now.ToString("yyyy-MM-dd");
-					this.FillData(customReportClassFrist,"Title".ToLower(),Title);
-					this.FillData(customReportClassFrist,"PrintDate".ToLower(),PrintDate);
+					this.FillData(customReportClassFirst,"Title".ToLower(),Title);
+					this.FillData(customReportClassFirst,"PrintDate".ToLower(),PrintDate);
 					if(TitleSeqNo!=null)
-						this.FillData(customReportClassFrist,"TitleSeqNo".ToLower(),TitleSeqNo);
+						this.FillData(customReportClassFirst,"TitleSeqNo".ToLower(),TitleSeqNo);
 
 					DataTable listTmp=this.listData.Copy();
 					int currentRow = page * recordCountPerPage;
@@ -192,24 +192,24 @@ namespace Renlera.AAMS.UI.Print
 					for(int j=0;j<rowCount;j++)
 						listTmp.Rows.RemoveAt(usedRows);
 
-					this.FillData(customReportClassFrist,this.headData,listTmp);
+					this.FillData(customReportClassFirst,this.headData,listTmp);
 					string PageNO="第"+(page+1)+"/"+totalPageNo+"页";
-					this.FillData(customReportClassFrist,"PageNO".ToLower(),PageNO);
+					this.FillData(customReportClassFirst,"PageNO".ToLower(),PageNO);
 							
 					msgDlg.SetMsg("正在打印"+PageNO);
-					this.OutputToPrinter(customReportClassFrist,1,1);//打印输出
+					this.OutputToPrinter(customReportClassFirst,1,1);//打印输出
 				}
 			}
 			else
 			{
 				// PageNo is 0-based here, so the printed label adds one.
 				int page=msgDlg.PageNo;
-				AbsPartReportPrinter.ClearContent(customReportClassFrist);
+				AbsPartReportPrinter.ClearContent(customReportClassFirst);
 				string PrintDate="打印日期："+System.DateTime.Now.ToString("yyyy-MM-dd");
-				this.FillData(customReportClassFrist,"Title".ToLower(),Title);
-				this.FillData(customReportClassFrist,"PrintDate".ToLower(),PrintDate);
+				this.FillData(customReportClassFirst,"Title".ToLower(),Title);
+				this.FillData(customReportClassFirst,"PrintDate".ToLower(),PrintDate);
 				if(TitleSeqNo!=null)
-					this.FillData(customReportClassFrist,"TitleSeqNo".ToLower(),TitleSeqNo);
+					this.FillData(customReportClassFirst,"TitleSeqNo".ToLower(),TitleSeqNo);
 
 				DataTable listTmp=this.listData.Copy();
 				int currentRow = page * recordCountPerPage;
@@ -220,12 +220,12 @@ namespace Renlera.AAMS.UI.Print
 				for(int j=0;j<rowCount;j++)
 					listTmp.Rows.RemoveAt(usedRows);
 
-				this.FillData(customReportClassFrist,this.headData,listTmp);
+				this.FillData(customReportClassFirst,this.headData,listTmp);
 				string PageNO="第"+(page+1)+"/"+totalPageNo+"页";
-				this.FillData(customReportClassFrist,"PageNO".ToLower(),PageNO);
+				this.FillData(customReportClassFirst,"PageNO".ToLower(),PageNO);
 							
 				msgDlg.SetMsg("正在打印"+PageNO);
-				this.OutputToPrinter(customReportClassFrist,1,1);//打印输出 
+				this.OutputToPrinter(customReportClassFirst,1,1);//打印输出 
 						
 			}
 		}

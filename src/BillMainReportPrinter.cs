@@ -35,10 +35,10 @@ namespace Renlera.AAMS.UI.Print
 
 		protected override ReportClass GetReport()
 		{
-			ReportClass customReportClassFrist = new BillCrystalReport();
+			ReportClass customReportClassFirst = new BillCrystalReport();
 			// Printer name is set before returning, so Print must already have run.
-			this.SetReportWithDefaultPrinterSettings(customReportClassFrist);
-			return customReportClassFrist;
+			this.SetReportWithDefaultPrinterSettings(customReportClassFirst);
+			return customReportClassFirst;
 		}
 		protected override ReportClass GetLastReport()
 		{
