@@ -65,13 +65,13 @@ namespace Renlera.AAMS.UI.Print
 			// also finds "UNIT_1". Renaming removes underscore digits so template names end with
 			// the row number, e.g. "unitno1" then row 3 gives "unitno13".
 			if(dt.Columns.Contains("unit_1"))
-				((DataTable) this.Data).Columns["unit_1"].ColumnName="unit_no1";
+				dt.Columns["unit_1"].ColumnName="unit_no1";
 			if(dt.Columns.Contains("unit_2"))
-				((DataTable) this.Data).Columns["unit_2"].ColumnName="unit_no2";
+				dt.Columns["unit_2"].ColumnName="unit_no2";
 			if(dt.Columns.Contains("qty_1"))
-				((DataTable) this.Data).Columns["qty_1"].ColumnName="qty_no1";
+				dt.Columns["qty_1"].ColumnName="qty_no1";
 			if(dt.Columns.Contains("qty_2"))
-				((DataTable) this.Data).Columns["qty_2"].ColumnName="qty_no2";
+				dt.Columns["qty_2"].ColumnName="qty_no2";
 		}
 
 		/// <summary>
