@@ -109,16 +109,14 @@ namespace Renlera.AAMS.UI.Print
 			if(paraList.Length < 3) 
 				return string.Empty;
 			
-			// The order given is field name, kind, row, so "order" holds the field name and
-			// "field" holds the kind.
-			string order=paraList[0].ToString();  
-			string field=paraList[1].ToString(); 
+			string srcObjName=paraList[0].ToString();  
+			string objType=paraList[1].ToString(); 
 			// Throws if the third argument is not an integer.
-			int num = int.Parse(paraList[2].ToString()); 
+			int row = int.Parse(paraList[2].ToString()); 
 			// Underscores are removed from the field name and a positive row is appended; e.g.
 			// ("ap_no", "TABLELIST", 3) gives "TABLELIST000apno3", and row 0 gives
 			// "TABLELIST000apno".
-			string result=field+PRINT_OBJECT_NAME_SEPARATOR+order.Replace("_",string.Empty)+(num>0?num.ToString():"");
+			string result=objType+PRINT_OBJECT_NAME_SEPARATOR+srcObjName.Replace("_",string.Empty)+(row>0?row.ToString():"");
 
 			return result;
 		}
