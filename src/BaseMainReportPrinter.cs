@@ -400,19 +400,19 @@ namespace Renlera.AAMS.UI.Print
 		public int GetTotalPageNo(int totalRowCount)
 		{
 			//记录总数对pageCount整除的剩余记录数
-			int tempRowCount = (totalRowCount - 1) / this.RecordCountPerPage + 1;
+			int totalPageNo = (totalRowCount - 1) / this.RecordCountPerPage + 1;
 			// Rows on the last full page, 1 to RecordCountPerPage; e.g. 45 rows at 20 per page
 			// gives 3 pages with 5 rows on the last.
-			int quotient = (totalRowCount - 1) % this.RecordCountPerPage + 1;
+			int lastPageRowCount = (totalRowCount - 1) % this.RecordCountPerPage + 1;
 			// If fewer than endSpanByRecordCount lines stay free on the last page, one more page
 			// is added; e.g. 38 rows gives 2 pages, 18 on the last, 2 free is below 5, so 3 pages.
 			// Zero rows gives 1 page; RecordCountPerPage of zero throws.
-			if ((this.RecordCountPerPage - quotient) < endSpanByRecordCount)
+			if ((this.RecordCountPerPage - lastPageRowCount) < endSpanByRecordCount)
 			{
-				tempRowCount ++;
+				totalPageNo ++;
 			}
 		
-			return tempRowCount;
+			return totalPageNo;
 		}
 
 		/// <summary>
@@ -424,19 +424,17 @@ namespace Renlera.AAMS.UI.Print
 		public bool IsLastPage(int currentRow,int totalRowCount)
 		{
 			//记录总数对pageCount整除的剩余记录数
-			int tempRowCount = (totalRowCount - 1) / this.RecordCountPerPage + 1;
-			int quotient = (totalRowCount - 1) % this.RecordCountPerPage + 1;
-			if ((this.RecordCountPerPage - quotient) < endSpanByRecordCount)
+			int totalPageNo = (totalRowCount - 1) / this.RecordCountPerPage + 1;
+			int lastPageRowCount = (totalRowCount - 1) % this.RecordCountPerPage + 1;
+			if ((this.RecordCountPerPage - lastPageRowCount) < endSpanByRecordCount)
 			{
-				tempRowCount ++;
+				totalPageNo ++;
 			}
 
 			//记录总数对pageCount整除的剩余记录数
-			int currentRowCount = (currentRow- 1) / this.RecordCountPerPage + 1;
-			// currentQuotient is computed but not used.
-			int currentQuotient = (currentRow - 1) % this.RecordCountPerPage + 1;
+			int currentPageNo = (currentRow- 1) / this.RecordCountPerPage + 1;
  
-			if(currentRowCount < tempRowCount )
+			if(currentPageNo < totalPageNo )
 			{
 				return false;
 			}
