@@ -79,9 +79,8 @@ namespace Renlera.AAMS.UI.Print
 			string[] namePart = SplitName(srcName);
 			if(namePart.Length > 1)
 			{
-				string temp=namePart[0];
 				realName=namePart[1];
-				if (temp==objType) 
+				if (namePart[0]==objType) 
 					return true;
 				
 			}
@@ -219,9 +218,8 @@ namespace Renlera.AAMS.UI.Print
 			string[] namePart = SplitName(reportObject.Name);
 			if(namePart.Length > 1)
 			{
-				string temp=namePart[0];
 				// Compares only the part before the first separator with the content type.
-				if (temp == contentPrinter.GetContentType()) 
+				if (namePart[0] == contentPrinter.GetContentType()) 
 					return true;
 				
 			}
@@ -269,8 +267,7 @@ namespace Renlera.AAMS.UI.Print
 			// The separator is used as a regular expression; "000" has no special characters so it
 			// matches literally.
 			Regex regex = new Regex(PRINT_OBJECT_NAME_SEPARATOR);
-			string[] spliter = regex.Split(srcName);
-			return spliter;
+			return regex.Split(srcName);
 		}
 	}
 }
